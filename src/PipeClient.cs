@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.IO.Pipes;
 
 namespace CMShutdown
@@ -20,8 +21,8 @@ namespace CMShutdown
 
 			try
 			{
-				// Waits at most two seconds for the server; a timeout becomes a failure reply
-				// rather than an exception.
+				// Waits at most two seconds for the server; a timeout or a broken pipe becomes a failure
+				// reply rather than an exception.
 				client.Connect(2000);
 				var ss = new StreamString(client);
 				ss.WriteString(msg);
@@ -29,6 +30,10 @@ namespace CMShutdown
 				PipeReply = ss.ReadString();
 			}
 			catch(TimeoutException )
+			{
+				PipeReply = "Pipe connection failed.";
+			}
+			catch(IOException)
 			{
 				PipeReply = "Pipe connection failed.";
 			}

@@ -25,7 +25,7 @@ namespace CMShutdown
 
 					if(IsCloudManagerRunning() == false)
 						{
-						Trace.WriteLine(string.Format("Cloud Manager exited after {0:F1} seconds", ii * 0.5));
+						Trace.WriteLine(string.Format("Cloud Manager exited after {0:F1} seconds", (ii + 1) * 0.5));
 						return;
 					}
 				}

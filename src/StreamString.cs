@@ -44,7 +44,7 @@ namespace CMShutdown
 				if (len > 0)
 				{
 					byte[] inBuffer = new byte[len];
-					ioStream.Read(inBuffer, 0, len);
+					ioStream.ReadAtLeast(inBuffer, len, throwOnEndOfStream: false);
 
 					return streamEncoding.GetString(inBuffer);
 				}
