@@ -29,11 +29,7 @@ namespace CMShutdown
 
 				PipeReply = ss.ReadString();
 			}
-			catch(TimeoutException )
-			{
-				PipeReply = "Pipe connection failed.";
-			}
-			catch(IOException)
+			catch(Exception e) when (e is TimeoutException || e is IOException)
 			{
 				PipeReply = "Pipe connection failed.";
 			}
