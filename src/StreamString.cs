@@ -39,7 +39,7 @@ namespace CMShutdown
 			{
 				// The prefix is little-endian: bytes 0A 00 00 00 give 10, which is five UTF-16
 				// characters.
-				len = (int)(((int)b0) + (((int)b1) << 8) + (((int)b2) << 16) + (((int)b3) << 24));
+				len = b0 + (b1 << 8) + (b2 << 16) + (b3 << 24);
 
 				if (len > 0)
 				{
